@@ -48,8 +48,10 @@ namespace DraviRa
 					newStream.Close();
 
 					// get response stream...
-					StreamReader sr=new StreamReader(myRequest.GetResponse().GetResponseStream());
-					strRet=sr.ReadToEnd();
+					using(StreamReader sr=new StreamReader(myRequest.GetResponse().GetResponseStream()))
+					{
+						strRet=sr.ReadToEnd();
+					}
 					
 					// The response is only treated as a session when it does not begin with
 					// "ERROR". A reply shorter than five characters makes Substring throw, which
