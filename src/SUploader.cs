@@ -89,11 +89,11 @@ namespace DraviRa
 				// 2 to 4 letters qualify, e.g. "12345-ocr.pdf". The pattern is not end-anchored,
 				// so "1234.pdf.txt" also passes; the extension checks above guard against scripts
 				// and programs.
-				if((!fi.Extension.ToString().ToLower().Contains("php"))
-					&&(fi.Extension.ToString().ToLower()!=".bat") 
-					&&(fi.Extension.ToString().ToLower()!=".exe") 
-					&&(fi.Extension.ToString().ToLower()!=".pif")
-					&&(fi.Extension.ToString().ToLower()!=".cmd")
+				if((!fi.Extension.ToLower().Contains("php"))
+					&&(fi.Extension.ToLower()!=".bat") 
+					&&(fi.Extension.ToLower()!=".exe") 
+					&&(fi.Extension.ToLower()!=".pif")
+					&&(fi.Extension.ToLower()!=".cmd")
 					&&Regex.Match(fi.Name, @"^[0-9]{4,}(-ocr)?\.[a-zA-Z]{2,4}").Success
 				  )
 				{
